@@ -218,7 +218,7 @@ namespace AutoFondo
 				}
 				// ActMos stores the file's index in the full GetFiles listing, not its position
 				// among images. If that index is no longer an image, no match is found here and
-				// ActMos stays unchanged.
+				// the sequence starts again at the first image.
 				int num2 = arrayList.Count - 1;
 				for (Module1.i = 0; Module1.i <= num2; Module1.i++)
 				{
@@ -237,6 +237,7 @@ namespace AutoFondo
 						return result;
 					}
 				}
+				Module1.ActMos = Conversions.ToString(arrayList[0]);
 			}
 			else
 			{
@@ -279,9 +280,8 @@ namespace AutoFondo
 				if (Operators.CompareString(Module1.TipoCuenta, "2", false) == 0)
 				{
 					DateTime ahora = My.MyProject.Computer.Clock.LocalTime;
-					// Only hours after Parametro1 push the change to tomorrow. In that hour, line
-					// 264 compares minutes, so a minute equal to Parametro2 still lands on today
-					// and is due at once.
+					// Hours after Parametro1 push the change to tomorrow. In that hour, a minute at
+					// or after Parametro2 does too, so the change just made is not due again.
 					if (ahora.Hour > Conversions.ToInteger(Module1.Parametro1))
 					{
 						// The next change is a string that joins a date with
@@ -292,7 +292,7 @@ namespace AutoFondo
 						return;
 					}
 					ahora = My.MyProject.Computer.Clock.LocalTime;
-					if (ahora.Hour == Conversions.ToInteger(Module1.Parametro1) && ahora.Minute > Conversions.ToInteger(Module1.Parametro2))
+					if (ahora.Hour == Conversions.ToInteger(Module1.Parametro1) && ahora.Minute >= Conversions.ToInteger(Module1.Parametro2))
 					{
 						Module1.PrxCamb = string.Concat(Conversions.ToString(DateAndTime.DateAdd(DateInterval.Day, 1.0, My.MyProject.Computer.Clock.LocalTime.Date)), " ", Module1.Parametro1, ":", Module1.Parametro2, ":00");
 						return;
