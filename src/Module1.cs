@@ -34,6 +34,7 @@ namespace AutoFondo
 			{
 				// Only touches the key. An exception, such as a missing key, is ignored.
 				int subKeyCount = registryKey.SubKeyCount;
+				registryKey.Close();
 			}
 			catch (Exception ex)
 			{
@@ -45,7 +46,8 @@ namespace AutoFondo
 			{
 				// CreateSubKey opens "Opciones" if it already exists. If the parent key is missing
 				// or can't be written, the catch closes Form1.
-				registryKey.CreateSubKey("Opciones");
+				registryKey.CreateSubKey("Opciones").Close();
+				registryKey.Close();
 			}
 			catch (Exception exception)
 			{
@@ -63,6 +65,7 @@ namespace AutoFondo
 				RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("Software\\AutoFondo\\Opciones", false);
 				// A missing key or value gives "", so callers must treat "" as unset.
 				result = registryKey.GetValue(opcion, "").ToString();
+				registryKey.Close();
 			}
 			catch (Exception ex)
 			{
@@ -76,8 +79,8 @@ namespace AutoFondo
 		{
 			try
 			{
-				// This writes under HKEY_LOCAL_MACHINE and needs write access there. Any failure
-				// is swallowed, so the settings just don't persist.
+				// This writes under HKEY_LOCAL_MACHINE and needs write access there. A failure
+				// is told to the user, as the settings don't persist.
 				RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("Software\\AutoFondo\\Opciones", true);
 				registryKey.SetValue("Directorio", Module1.direc);
 				registryKey.SetValue("TipoCuenta", Module1.TipoCuenta);
@@ -87,6 +90,7 @@ namespace AutoFondo
 				registryKey.SetValue("Orden", Module1.Orden);
 				registryKey.SetValue("PrxCamb", Module1.PrxCamb);
 				registryKey.SetValue("ActMos", Module1.ActMos);
+				registryKey.Close();
 				registryKey = Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop\\", true);
 				// Estilo values 0, 1 and 2 match the WallpaperStyle/TileWallpaper pairs that
 				// comprobarEstadoFondo reads back. Any other value leaves the desktop keys as they
@@ -106,10 +110,12 @@ namespace AutoFondo
 					registryKey.SetValue("WallpaperStyle", "2");
 					registryKey.SetValue("TileWallpaper", "0");
 				}
+				registryKey.Close();
 			}
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
+				MessageBox.Show("No se han podido guardar las opciones, compruebe que tiene permiso para escribir en el registro.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -135,6 +141,7 @@ namespace AutoFondo
 				RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop\\", false);
 				string left = registryKey.GetValue("WallpaperStyle", "").ToString();
 				string left2 = registryKey.GetValue("TileWallpaper", "").ToString();
+				registryKey.Close();
 				// A combination not listed here returns 0. A failure to read returns 2.
 				if (Operators.CompareString(left, "0", false) == 0 && Operators.CompareString(left2, "0", false) == 0)
 				{
@@ -167,7 +174,13 @@ namespace AutoFondo
 			// ActMos indexes the unfiltered file list, so it holds only while the folder's
 			// contents and order match what CalcularSiguiente saw.
 			text = My.MyProject.Computer.FileSystem.GetFiles(Module1.direc)[Conversions.ToInteger(Module1.ActMos)];
+			Image image = My.MyProject.Forms.Form2.Pic.Image;
 			My.MyProject.Forms.Form2.Pic.Image = Image.FromFile(text);
+			// The image shown before is released, and with it its file.
+			if (image != null)
+			{
+				image.Dispose();
+			}
 			// The picture is saved again as a BMP next to the executable, and that fixed path is
 			// what gets handed to Windows.
 			My.MyProject.Forms.Form2.Pic.Image.Save(Application.StartupPath + "\\imagen.bmp", ImageFormat.Bmp);
@@ -303,11 +316,11 @@ namespace AutoFondo
 				else if (Operators.CompareString(Module1.TipoCuenta, "3", false) == 0)
 				{
 					DateTime ahora = My.MyProject.Computer.Clock.LocalTime;
-					// Days to add: 7 minus today's DayOfWeek plus Parametro1, counted from today's
-					// midnight. With Sunday = 0, a Wednesday (3) and Parametro1 = 2 give 6 - 3 + 2
-					// + 1 = 6. The result is always at least 1, so the same weekday lands a full
-					// week ahead.
-					int dias = checked((int)Math.Round(6 - (int)ahora.DayOfWeek + Conversions.ToDouble(Module1.Parametro1) + 1.0));
+					// Days to add, counted from today's midnight: 6 minus today's DayOfWeek plus
+					// Parametro1, modulo 7, plus 1. With Sunday = 0, a Wednesday (3) and Parametro1 = 2
+					// give (6 - 3 + 2) mod 7 + 1 = 6, a Sunday and Parametro1 = 2 give 2. The result
+					// is 1 to 7, so the same weekday lands a full week ahead.
+					int dias = checked((int)Math.Round((6 - (int)ahora.DayOfWeek + Conversions.ToDouble(Module1.Parametro1)) % 7.0 + 1.0));
 					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Day, (double)dias, My.MyProject.Computer.Clock.LocalTime.Date)) + " 00:00:00";
 				}
 			}

@@ -142,11 +142,16 @@ namespace AutoFondo
 			Module1.Parametro2 = ahora.Minute.ToString();
 			Module1.CalcularPrxFecha();
 			Assert.Equal(ahora.Date.AddDays(1).AddHours(ahora.Hour).AddMinutes(ahora.Minute), DateTime.Parse(Module1.PrxCamb));
-			// Every week: today's weekday lands a full week ahead, at midnight.
+			// Every week: the next midnight of that weekday within a week; today's lands a full week ahead.
 			Module1.TipoCuenta = "3";
-			Module1.Parametro1 = ((int)DateTime.Today.DayOfWeek).ToString();
-			Module1.CalcularPrxFecha();
-			Assert.Equal(DateTime.Today.AddDays(7), DateTime.Parse(Module1.PrxCamb));
+			for (int dia = 0; dia <= 6; dia++)
+			{
+				Module1.Parametro1 = dia.ToString();
+				Module1.CalcularPrxFecha();
+				DateTime semana = DateTime.Parse(Module1.PrxCamb);
+				Assert.Equal(dia, (int)semana.DayOfWeek);
+				Assert.InRange(semana, DateTime.Today.AddDays(1), DateTime.Today.AddDays(7));
+			}
 		}
 	}
 }
