@@ -139,21 +139,21 @@ namespace AutoFondo
 			try
 			{
 				RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop\\", false);
-				string left = registryKey.GetValue("WallpaperStyle", "").ToString();
-				string left2 = registryKey.GetValue("TileWallpaper", "").ToString();
+				string estilo = registryKey.GetValue("WallpaperStyle", "").ToString();
+				string mosaico = registryKey.GetValue("TileWallpaper", "").ToString();
 				registryKey.Close();
 				// A combination not listed here returns 0. A failure to read returns 2.
-				if (Operators.CompareString(left, "0", false) == 0 && Operators.CompareString(left2, "0", false) == 0)
+				if (Operators.CompareString(estilo, "0", false) == 0 && Operators.CompareString(mosaico, "0", false) == 0)
 				{
 					result = 0;
 					return result;
 				}
-				if (Operators.CompareString(left, "0", false) == 0 && Operators.CompareString(left2, "1", false) == 0)
+				if (Operators.CompareString(estilo, "0", false) == 0 && Operators.CompareString(mosaico, "1", false) == 0)
 				{
 					result = 1;
 					return result;
 				}
-				if (Operators.CompareString(left, "2", false) == 0 && Operators.CompareString(left2, "0", false) == 0)
+				if (Operators.CompareString(estilo, "2", false) == 0 && Operators.CompareString(mosaico, "0", false) == 0)
 				{
 					result = 2;
 					return result;
@@ -197,8 +197,8 @@ namespace AutoFondo
 		public static bool CalcularSiguiente()
 		{
 			ArrayList arrayList = new ArrayList();
-			int num = checked(My.MyProject.Computer.FileSystem.GetFiles(Module1.direc).Count - 1);
-			for (Module1.i = 0; Module1.i <= num; Module1.i++)
+			int ultimoArchivo = checked(My.MyProject.Computer.FileSystem.GetFiles(Module1.direc).Count - 1);
+			for (Module1.i = 0; Module1.i <= ultimoArchivo; Module1.i++)
 			{
 				// Only the name's ending is checked, so any file ending in "jpg" or "bmp" counts,
 				// with or without a dot.
@@ -232,8 +232,8 @@ namespace AutoFondo
 				// ActMos stores the file's index in the full GetFiles listing, not its position
 				// among images. If that index is no longer an image, no match is found here and
 				// the sequence starts again at the first image.
-				int num2 = arrayList.Count - 1;
-				for (Module1.i = 0; Module1.i <= num2; Module1.i++)
+				int ultimaImagen = arrayList.Count - 1;
+				for (Module1.i = 0; Module1.i <= ultimaImagen; Module1.i++)
 				{
 					if (Operators.CompareString(Conversions.ToString(arrayList[Module1.i]), Module1.ActMos, false) == 0)
 					{
@@ -332,9 +332,9 @@ namespace AutoFondo
 			// check below finds a change due at once. A first run with PrxCamb = "" rotates right
 			// away.
 			DateTime.TryParse(Module1.PrxCamb, out dateTime);
-			int num = DateTime.Compare(My.MyProject.Computer.Clock.LocalTime, dateTime);
+			int comparacion = DateTime.Compare(My.MyProject.Computer.Clock.LocalTime, dateTime);
 			// Compare gives 0 or 1 once now is at or past the scheduled time.
-			if (num == 0 | num == 1)
+			if (comparacion == 0 | comparacion == 1)
 			{
 				if (!Module1.CalcularSiguiente())
 				{
