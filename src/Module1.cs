@@ -170,10 +170,9 @@ namespace AutoFondo
 		}
 		public static void CambiarFondo()
 		{
-			string text = "";
 			// ActMos indexes the unfiltered file list, so it holds only while the folder's
 			// contents and order match what CalcularSiguiente saw.
-			text = My.MyProject.Computer.FileSystem.GetFiles(Module1.direc)[Conversions.ToInteger(Module1.ActMos)];
+			string text = My.MyProject.Computer.FileSystem.GetFiles(Module1.direc)[Conversions.ToInteger(Module1.ActMos)];
 			Image image = My.MyProject.Forms.Form2.Pic.Image;
 			My.MyProject.Forms.Form2.Pic.Image = Image.FromFile(text);
 			// The image shown before is released, and with it its file.
@@ -184,12 +183,10 @@ namespace AutoFondo
 			// The picture is saved again as a BMP next to the executable, and that fixed path is
 			// what gets handed to Windows.
 			My.MyProject.Forms.Form2.Pic.Image.Save(Application.StartupPath + "\\imagen.bmp", ImageFormat.Bmp);
-			int uAction = Module1.SPI_SETDESKWALLPAPER;
-			int fuWinIni = 0;
-			string text2 = Application.StartupPath + "\\imagen.bmp";
+			string ruta = Application.StartupPath + "\\imagen.bmp";
 			// SPIF_UPDATEINIFILE writes the wallpaper to the user profile, so it stays after
 			// logoff.
-			Module1.SystemParametersInfo(uAction, fuWinIni, ref text2, Module1.SPIF_UPDATEINIFILE);
+			Module1.SystemParametersInfo(Module1.SPI_SETDESKWALLPAPER, 0, ref ruta, Module1.SPIF_UPDATEINIFILE);
 			My.MyProject.Forms.Form1.NotifyIcon1.BalloonTipIcon = ToolTipIcon.Info;
 			My.MyProject.Forms.Form1.NotifyIcon1.BalloonTipText = "Fondo Cambiado";
 			My.MyProject.Forms.Form1.NotifyIcon1.ShowBalloonTip(3000);
@@ -210,24 +207,21 @@ namespace AutoFondo
 			if (arrayList.Count == 0)
 			{
 				MessageBox.Show("El directorio dado no contienes imagenes bmp o jpg, seleccione otro directorio", "Directorio no valido", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				bool result = false;
-				return result;
+				return false;
 			}
 			// With one image, neither order can move to a different picture, so a folder must hold
 			// at least two.
 			if (arrayList.Count == 1)
 			{
 				MessageBox.Show("El directorio dado solo contiene 1 imagen bmp o jpg, seleccione otro directorio", "Directorio no valido", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				bool result = false;
-				return result;
+				return false;
 			}
 			if (Operators.CompareString(Module1.Orden, "1", false) == 0)
 			{
 				if (Operators.CompareString(Module1.ActMos, "", false) == 0)
 				{
 					Module1.ActMos = Conversions.ToString(arrayList[0]);
-					bool result = true;
-					return result;
+					return true;
 				}
 				// ActMos stores the file's index in the full GetFiles listing, not its position
 				// among images. If that index is no longer an image, no match is found here and
@@ -246,16 +240,14 @@ namespace AutoFondo
 						{
 							Module1.ActMos = Conversions.ToString(arrayList[Module1.i + 1]);
 						}
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 				Module1.ActMos = Conversions.ToString(arrayList[0]);
 			}
 			else
 			{
-				int num3 = DateTime.Now.Millisecond;
-				Random random = new Random(num3);
+				Random random = new Random(DateTime.Now.Millisecond);
 				string text;
 				do
 				{
