@@ -266,17 +266,17 @@ namespace AutoFondo
 			{
 				if (Operators.CompareString(Module1.Parametro2, "0", false) == 0)
 				{
-					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Minute, (double)Conversions.ToInteger(Module1.Parametro1), My.MyProject.Computer.Clock.LocalTime));
+					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Minute, Conversions.ToInteger(Module1.Parametro1), My.MyProject.Computer.Clock.LocalTime));
 					return;
 				}
 				if (Operators.CompareString(Module1.Parametro2, "1", false) == 0)
 				{
-					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Hour, (double)Conversions.ToInteger(Module1.Parametro1), My.MyProject.Computer.Clock.LocalTime));
+					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Hour, Conversions.ToInteger(Module1.Parametro1), My.MyProject.Computer.Clock.LocalTime));
 					return;
 				}
 				if (Operators.CompareString(Module1.Parametro2, "2", false) == 0)
 				{
-					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Day, (double)Conversions.ToInteger(Module1.Parametro1), My.MyProject.Computer.Clock.LocalTime));
+					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Day, Conversions.ToInteger(Module1.Parametro1), My.MyProject.Computer.Clock.LocalTime));
 					return;
 				}
 			}
@@ -313,7 +313,7 @@ namespace AutoFondo
 					// give (6 - 3 + 2) mod 7 + 1 = 6, a Sunday and Parametro1 = 2 give 2. The result
 					// is 1 to 7, so the same weekday lands a full week ahead.
 					int dias = checked((int)Math.Round((6 - (int)ahora.DayOfWeek + Conversions.ToDouble(Module1.Parametro1)) % 7.0 + 1.0));
-					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Day, (double)dias, My.MyProject.Computer.Clock.LocalTime.Date)) + " 00:00:00";
+					Module1.PrxCamb = Conversions.ToString(DateAndTime.DateAdd(DateInterval.Day, dias, My.MyProject.Computer.Clock.LocalTime.Date)) + " 00:00:00";
 				}
 			}
 		}
